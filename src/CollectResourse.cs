@@ -49,8 +49,8 @@ public class CollectResourse : MonoBehaviour
         // если монетка
         if(other.gameObject.tag == "Player" && gold)
         {
-            // Gold adds to the same crystal count and removes the object at once.
-            gameManager.GetComponent<GameManager>().crystalsQuantity ++;
+            // A coin adds to the gold and removes the object at once.
+            gameManager.GetComponent<GameManager>().goldQuantity ++;
             Destroy(this.gameObject);
         }
 

@@ -37,7 +37,7 @@ public class InstantiateRandomEnemy : MonoBehaviour
 	private bool checkEndScene;
 
 	[HideInInspector]
-	public bool detectSamePosition = true;
+	public bool detectSamePosition = false;
 	[HideInInspector]
 	public bool check;
 

@@ -4,6 +4,7 @@ public class NextScene : MonoBehaviour
 {
 	
 	public int nextSceneNumber;
+	public string saveScene;                          // the level that this exit leads to, "scene1".."scene5", saved as "open"
 	public GameObject savingImage;
 
 	private float time;
@@ -24,6 +25,8 @@ public class NextScene : MonoBehaviour
 			if(checkTrigger == true && check == false)
 			{
 				savingImage.SetActive(true);
+				PlayerPrefs.SetString(saveScene, "open");
+				PlayerPrefs.Save();
 				// Shows the saving image for 0.45 seconds before loading.
 				time = Time.time + .45f;
 				check = true;

@@ -117,9 +117,7 @@ public class ThrowStone : MonoBehaviour
             Destroy(this.gameObject);
         }
 
-        // This if/else is separate from the tag checks above, so any hit that is not a non-arrow
-        // Dungeon hit also lands in the else branch and applies damage again. Every collided
-        // object there needs an Enemy component.
+        // A Dungeon blocks a shot from the side it faces; a fire arrow it cannot block.
         if ((coll.gameObject.tag == "Dungeon") && fightType != "fireArrow")
         {
             coll.gameObject.GetComponent<Enemy>().applyDamage = true;
@@ -149,7 +147,7 @@ public class ThrowStone : MonoBehaviour
             }
             Destroy(this.gameObject, 0.2f);
         }
-        else
+        else if (coll.gameObject.tag == "Dungeon")
         {
             coll.gameObject.GetComponent<Enemy>().healthEnemy -= coll.gameObject.GetComponent<Enemy>().DamageEnemy(powerStone,
             coll.gameObject.GetComponent<Enemy>().enemyPower);

@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 // The stand-in's scene is one global state: the tests run one at a time.
@@ -23,6 +25,8 @@ public abstract class GameTest
         Console.SetOut(Output);
     }
 
+    protected int Printed(string text) => Output.ToString().Split(text).Length - 1;
+
     protected static GameObject Make(string tag, float x = 0f, float y = 0f)
     {
         GameObject gameObject = new GameObject(tag) { tag = tag };
@@ -32,31 +36,95 @@ public abstract class GameTest
 
     protected static T Make<T>(string tag, float x = 0f, float y = 0f) where T : Component, new() => Make(tag, x, y).AddComponent<T>();
 
-    // A box that moves at velocityX: a projectile, a barrel, an obstacle.
-    protected static T Body<T>(T component, float velocityX = 0f) where T : Component
+    protected static GameObject Prefab(string tag)
     {
-        component.gameObject.AddComponent<BoxCollider2D>();
-        component.gameObject.AddComponent<Rigidbody2D>().velocity = new Vector2(velocityX, 0f);
-        return component;
+        GameObject prefab = Engine.Prefab(tag);
+        prefab.tag = tag;
+        prefab.AddComponent<Rigidbody2D>();
+        return prefab;
+    }
+
+    // A box that moves at velocityX: a projectile, a barrel, a body.
+    protected static GameObject Body(GameObject gameObject, float velocityX = 0f)
+    {
+        gameObject.AddComponent<BoxCollider2D>();
+        gameObject.AddComponent<Rigidbody2D>().velocity = new Vector2(velocityX, 0f);
+        return gameObject;
+    }
+
+    protected static BoxCollider2D Trigger(string tag, float x)
+    {
+        BoxCollider2D trigger = Make<BoxCollider2D>(tag, x);
+        trigger.isTrigger = true;
+        return trigger;
+    }
+
+    // The feet's circle sits below the body's box, so a shot at the body touches one collider.
+    static void Feet(GameObject body)
+    {
+        CircleCollider2D feet = body.AddComponent<CircleCollider2D>();
+        feet.offset = new Vector2(0f, -0.75f);
+        feet.radius = 0.25f;
     }
 
     protected static Player MakePlayer(float x = 0f)
     {
-        GameObject player = Make("Player", x);
+        GameObject player = Body(Make("Player", x));
         player.AddComponent<Animator>();
-        // The feet's circle sits below the body's box, so a shot at the body touches one collider.
-        CircleCollider2D feet = player.AddComponent<CircleCollider2D>();
-        feet.offset = new Vector2(0f, -0.75f);
-        feet.radius = 0.25f;
-        Player state = Body(player.AddComponent<Player>());
+        Feet(player);
+        Player state = player.AddComponent<Player>();
         state.health = 1000;
         return state;
     }
 
+    // With a clip named after each of its clip fields.
     protected static GameManager MakeGameManager()
     {
         GameObject manager = Make("GameManager");
         manager.AddComponent<AudioSource>();
-        return manager.AddComponent<GameManager>();
+        GameManager gameManager = manager.AddComponent<GameManager>();
+        foreach (FieldInfo field in typeof(GameManager).GetFields())
+            if (field.FieldType == typeof(AudioClip)) field.SetValue(gameManager, new AudioClip { name = field.Name });
+        return gameManager;
+    }
+
+    // An enemy on ground (layer 8), with its arm, staff effect and fire explosion.
+    protected static Enemy MakeEnemy(string type, float x)
+    {
+        BoxCollider2D ground = Trigger("Ground", x);
+        ground.transform.position = new Vector3(x, -0.5f, 0f);
+        ground.size = new Vector2(100f, 1f);
+        ground.gameObject.layer = 8;
+        GameObject body = Body(Make(type, x));
+        body.AddComponent<Animator>();
+        Feet(body);
+        Enemy enemy = body.AddComponent<Enemy>();
+        enemy.typeOfEnemy = type;
+        enemy.healthEnemy = 100;
+        enemy.enemyPower = 100;
+        enemy.centrePoint = body.transform;
+        enemy.whatIsGround = 1 << 8;
+        enemy.armOfEnemy = Make("Arm", x);
+        enemy.armOfEnemy.SetActive(false);
+        enemy.stuffEffect = Make<Animator>("Effect");
+        enemy.stuffEffect.enabled = false;
+        enemy.fireArrowExplosion = Make("Explosion");
+        enemy.fireArrowExplosion.SetActive(false);
+        enemy.enemyDistanceAttack = 10;
+        enemy.fightDistance = 2;
+        enemy.protectDistance = 10;
+        enemy.enemySpeed = 5;
+        enemy.walkSpeed = 2;
+        enemy.attackTime = 1;
+        enemy.armTimeImpact = 0.3f;
+        enemy.timeHurt = 0.5f;
+        return enemy;
+    }
+
+    protected static HealthBar MakeBar(string tag)
+    {
+        Slider slider = Make<Slider>(tag);
+        slider.maxValue = 1000;
+        return slider.gameObject.AddComponent<HealthBar>();
     }
 }

@@ -7,14 +7,14 @@ public class ProjectileTests : GameTest
     public void J21_NinjaArrow()
     {
         Player player = MakePlayer();
-        NinjaArrow arrow = Body(Make<NinjaArrow>("Arrow", 3f), -50f);
+        NinjaArrow arrow = Body(Make("Arrow", 3f), -50f).AddComponent<NinjaArrow>();
         arrow.power = 200;
         Engine.Run(0.1f);
         Assert.Equal(800, player.health);
         Assert.True(arrow == null);
 
         player.activateShield = true;
-        NinjaArrow blocked = Body(Make<NinjaArrow>("Arrow", 3f), -50f);
+        NinjaArrow blocked = Body(Make("Arrow", 3f), -50f).AddComponent<NinjaArrow>();
         blocked.power = 200;
         Engine.Run(0.1f);
         Assert.Equal(800, player.health);

@@ -60,6 +60,8 @@ namespace UnityEngine
             quit = false;
             Time.time = 0f;
             Time.timeScale = 1f;
+            Application.loadedLevel = 0;
+            Application.loadedLevelName = "";
         }
 
         internal static void Add(GameObject gameObject)
