@@ -121,6 +121,27 @@ public abstract class GameTest
         return enemy;
     }
 
+    // The boss with its axe's collider, explosions, border and door.
+    protected static Dragon MakeDragon(float x, float y)
+    {
+        GameObject body = Body(Make("Dragon", x, y));
+        body.AddComponent<Animator>();
+        Dragon dragon = body.AddComponent<Dragon>();
+        dragon.health = 400;
+        dragon.diffX = 12;
+        dragon.attackDistance = 8;
+        dragon.speedDragonUp = 5;
+        dragon.speedFoward = 3;
+        dragon.fireArm = Make<CircleCollider2D>("FireArm", 100f).gameObject;
+        dragon.explosion = Make("Explosion");
+        dragon.newExplosion = Make("Explosion");
+        dragon.border = Make("Border");
+        dragon.door = Make("Door");
+        return dragon;
+    }
+
+    protected static void MoveTo(Component component, float x, float y = 0f) => component.transform.position = new Vector3(x, y, 0f);
+
     protected static HealthBar MakeBar(string tag)
     {
         Slider slider = Make<Slider>(tag);

@@ -4,8 +4,6 @@ using Xunit;
 
 public class PlaceTests : GameTest
 {
-    static void MoveTo(Component component, float x) => component.transform.position = new Vector3(x, 0f, 0f);
-
     [Fact]
     public void J26_DestroyObstacle()
     {
