@@ -8,11 +8,7 @@ using Xunit;
 // The stand-in's scene is one global state: the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>
-/// Each test starts from an empty scene, empty PlayerPrefs and a fixed random seed, and builds the
-/// objects of its job with their tags, components and inspector values. What the stand-in prints
-/// (Debug.Log, sounds, URLs) is kept in Output.
-/// </summary>
+// Each test starts from an empty scene, empty PlayerPrefs and a fixed seed; Output keeps what the stand-in prints.
 public abstract class GameTest
 {
     protected readonly StringWriter Output = new StringWriter();

@@ -12,10 +12,8 @@ public class MenuTests : GameTest
         Menu menu = Make<Menu>("Menu");
         foreach (FieldInfo field in typeof(Menu).GetFields().Where(f => f.FieldType == typeof(GameObject)))
         {
-            GameObject panel = Make(field.Name);
-            panel.name = field.Name;
-            panel.SetActive(false);
-            field.SetValue(menu, panel);
+            field.SetValue(menu, Make(field.Name));
+            ((GameObject)field.GetValue(menu)).SetActive(false);
         }
         menu.musicsVolume = Make<Slider>("Slider");
         menu.soundsVolume = Make<Slider>("Slider");

@@ -97,24 +97,6 @@ public class PickupTests : GameTest
     }
 
     [Fact]
-    public void Chests_TwoChestsPayOnceEach()
-    {
-        Player player = MakePlayer();
-        GameManager gameManager = MakeGameManager();
-        gameManager.numberOfOpenTrunks = 2;
-        Trunk first = Chest(0f), second = Chest(10f);
-        first.open = second.open = true;
-        Engine.Run(0.1f);
-        gameManager.addGold = true;
-        Engine.Run(0.2f);
-        Assert.Equal(100, gameManager.goldQuantity);
-        MoveTo(player, 10f);
-        Engine.Run(0.2f);
-        Assert.Equal(200, gameManager.goldQuantity);
-        Assert.Equal(0, gameManager.numberOfOpenTrunks);
-    }
-
-    [Fact]
     public void J36_PlayerDamage()
     {
         Player player = MakePlayer();

@@ -3,6 +3,31 @@ using Xunit;
 
 public class ProjectileTests : GameTest
 {
+    // Facing the player, as the boss starts on the right; the seed gives its first action.
+    static Dragon FacingDragon(int seed)
+    {
+        UnityEngine.Random.InitState(seed);
+        MakePlayer();
+        Dragon dragon = MakeDragon(10f, 1f);
+        dragon.transform.Rotate(0f, 180f, 0f);
+        return dragon;
+    }
+
+    [Fact]
+    public void Dragon_AdvancesOrFliesAcrossByTheDraw()
+    {
+        Dragon dragon = FacingDragon(1);
+        Engine.Run(0.4f);
+        Assert.Equal(10f - 3 * 0.4f, dragon.transform.position.x, 2);
+        Engine.Reset();
+        dragon = FacingDragon(9);
+        while (dragon.transform.position.y <= 14) Engine.Step();
+        Assert.True(dragon.transform.position.x < -9f);
+        Engine.Step();
+        Assert.Equal(-0.4f, dragon.transform.position.x, 3);
+        Assert.Equal(2.61f, dragon.transform.position.y, 3);
+    }
+
     static ThrowStone Throw(string fightType, float x)
     {
         GameObject stone = Make("Stone", x);
