@@ -19,7 +19,7 @@ namespace UnityEngine
         public static void Quit()
         {
             Console.WriteLine("Application.Quit");
-            Engine.quit = true;
+            Engine.hasQuit = true;
         }
 
         public static void OpenURL(string url) => Console.WriteLine("Application.OpenURL: " + url);

@@ -13,19 +13,18 @@ namespace UnityEngine
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<(Object obj, float due)> destroys = new List<(Object, float)>();
         internal static object sceneToLoad;
-        internal static bool quit;
         static HashSet<(Collider2D, Collider2D)> contacts = new HashSet<(Collider2D, Collider2D)>();
         static readonly Dictionary<(Type, string), MethodInfo> callbacks = new Dictionary<(Type, string), MethodInfo>();
 
         // A template (prefab): outside the scene, found by no search and called by nothing until Instantiate copies it in.
         public static GameObject Prefab(string name) => new GameObject(name, false);
 
-        public static bool hasQuit => quit;
+        public static bool hasQuit { get; internal set; }
 
         // Runs frames of 0.02 s for the given seconds, or until Application.Quit.
         public static void Run(float seconds)
         {
-            for (int frame = 0; frame < Math.Round(seconds / Time.fixedDeltaTime) && !quit; frame++) Step();
+            for (int frame = 0; frame < Math.Round(seconds / Time.fixedDeltaTime) && !hasQuit; frame++) Step();
         }
 
         // One frame: Start where due, FixedUpdate, the physics step, Update, the due destroys and a pending scene load.
@@ -57,7 +56,7 @@ namespace UnityEngine
             destroys.Clear();
             contacts.Clear();
             sceneToLoad = null;
-            quit = false;
+            hasQuit = false;
             Time.time = 0f;
             Time.timeScale = 1f;
             Application.loadedLevel = 0;
