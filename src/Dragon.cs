@@ -59,16 +59,20 @@ public class Dragon : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Two explosion hits force a new random action, interrupting whatever the boss was doing.
+		// Two explosion hits force a new random action, interrupting whatever the boss was doing,
+		// a strike with its axe collider included.
 		if (count >= 2) {
 			newState = true;
 			count = 0;
+			anim.SetBool ("Attack", false);
+			check = check2 = check3 = check4 = false;
 		}
 
-		// This runs every frame once health is at or below zero. The boss keeps rising while the
-		// random actions below still run.
+		// This runs every frame once health is at or below zero. The boss only rises: its strike
+		// ends and the random actions below no longer run.
 		if (health <= 0) {
 			transform.Translate(0, speedDragonUp * Time.deltaTime, 0);
+			anim.SetBool ("Attack", false);
 			border.SetActive (false);
 			door.SetActive (false);
 		}
@@ -93,19 +97,19 @@ public class Dragon : MonoBehaviour {
 			// and 7-9 (30%) mean attack in place.
 			randomNumber = Random.Range (0, 10);
 		}
-		if (randomNumber < 4 && !dragonPositionRight) {
+		if (health > 0 && randomNumber < 4 && !dragonPositionRight) {
 			newState = false;
 			MoveAttack ();
 		}
 		// Advancing is not used from the right side, so a new number is drawn next frame.
-		if (randomNumber < 4 && dragonPositionRight) {
+		if (health > 0 && randomNumber < 4 && dragonPositionRight) {
 			newState = true;
 		}
-		if (randomNumber > 3 && randomNumber < 7) {
+		if (health > 0 && randomNumber > 3 && randomNumber < 7) {
 			newState = false;
 			ChangePlace ();
 		}
-		if (randomNumber > 6) {
+		if (health > 0 && randomNumber > 6) {
 			newState = false;
 			Attack ();
 		}

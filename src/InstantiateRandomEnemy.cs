@@ -50,7 +50,7 @@ public class InstantiateRandomEnemy : MonoBehaviour
 		newPositionOfClone = exampleOfInstantiateUnitGround.position.x;
 
 		distances = new float[numberOfRandomEnemies];
-		// Remembers up to 100 background picks; more random picks than that would overrun it.
+		// Remembers each non-zero background pick once, for up to 100 prefabs.
 		prefabs = new int[100];
 
 		if(enableEnemyGeneration == true)
@@ -148,10 +148,13 @@ public class InstantiateRandomEnemy : MonoBehaviour
 							detectSameBack = false;
 						}
 
-						// Every draw is recorded, including rejected duplicates, which still moves
-						// i forward.
-						prefabs[i] = randomBaground;
-						i++;
+						// Only a new non-zero pick is recorded; prefab 0 and rejected repeats
+						// leave the history as it is.
+						if(detectSameBack == false && randomBaground != 0)
+						{
+							prefabs[i] = randomBaground;
+							i++;
+						}
 
 					}
 

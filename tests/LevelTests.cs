@@ -21,22 +21,23 @@ public class LevelTests : GameTest
         generator.prefabsTypeOfEnemy = new[] { Prefab("Enemy").transform };
         generator.numberOfRandomEnemies = 4;
         generator.minDistance = 5;
-        generator.distanceOfScene = 100;
+        generator.distanceOfScene = 2100;
         generator.enableBagroundGenerator = true;
+        generator.enableRandomBaground = true;
         generator.distanceBetweenBagrounds = 20;
         generator.positionOfBagroundY = -2;
         generator.exampleOfInstantiateUnitGround = Make("FirstTile").transform;
-        generator.prefabOfUnitsGround = new[] { Prefab("Tile").transform };
+        generator.prefabOfUnitsGround = new[] { Prefab("Tile").transform, Prefab("Tile").transform };
         generator.endBagroundPrefab = Prefab("End").transform;
         Engine.Step();
         float[] enemies = Xs("Enemy");
         Assert.Equal(4, enemies.Length);
-        Assert.All(enemies, x => Assert.True(x < 100));
+        Assert.All(enemies, x => Assert.True(x < 2100));
         AssertSpaced(enemies, 5);
         Assert.Equal(new float[] { 20 }, Xs("Tile"));
-        Engine.Run(0.2f);
-        Assert.Equal(new float[] { 20, 40, 60 }, Xs("Tile"));
-        Assert.Equal(new float[] { 80 }, Xs("End"));
+        Engine.Run(2.2f);
+        Assert.Equal(103, Xs("Tile").Length);
+        Assert.Equal(new float[] { 2080 }, Xs("End"));
     }
 
     [Fact]

@@ -3,7 +3,7 @@ using Xunit;
 
 public class ProjectileTests : GameTest
 {
-    // Facing the player, as the boss starts on the right; the seed gives its first action.
+    // Facing the player; the seed gives its first action.
     static Dragon FacingDragon(int seed)
     {
         UnityEngine.Random.InitState(seed);
@@ -168,6 +168,8 @@ public class ProjectileTests : GameTest
         Engine.Run(0.4f);
         Assert.False(axe.enabled);
 
+        Engine.Run(0.58f);
+        Assert.True(axe.enabled);
         dragon.checkExplosion = true;
         Engine.Step();
         dragon.checkExplosion2 = true;
@@ -177,8 +179,7 @@ public class ProjectileTests : GameTest
         Engine.Run(0.34f);
         Assert.Equal(240, dragon.health);
         Assert.Equal(0, dragon.count);
-        Engine.Run(0.4f);
-        Assert.False(dragon.explosion.activeSelf || dragon.newExplosion.activeSelf);
+        Assert.False(axe.enabled);
 
         dragon.health = 0;
         Engine.Step();
@@ -186,6 +187,8 @@ public class ProjectileTests : GameTest
         Engine.Step();
         Assert.Equal(y + 5 * 0.02f, dragon.transform.position.y, 3);
         Assert.False(dragon.border.activeSelf || dragon.door.activeSelf);
+        Engine.Run(0.4f);
+        Assert.False(dragon.explosion.activeSelf || dragon.newExplosion.activeSelf);
         MoveTo(player, dragon.transform.position.x, dragon.transform.position.y);
         Engine.Step();
         Assert.Equal(-2000, player.health);
