@@ -1547,7 +1547,7 @@ public class Enemy : MonoBehaviour {
 
 			if(!shurikenThrow){
 			
-				Rigidbody2D arrowClown = Instantiate (prefabRightArrow, arrowPosition.position, Quaternion.identity) as Rigidbody2D;
+				Rigidbody2D arrowClown = Instantiate (prefabRightArrow, arrowPosition.position, Quaternion.identity);
 				
 				// The upward part is a fifteenth of the horizontal force, e.g. 1500 gives 100, for
 				// a slight arc.
@@ -1555,7 +1555,7 @@ public class Enemy : MonoBehaviour {
 
 			}else{
 
-				Rigidbody2D arrowClown = Instantiate (shurikhenPrefab, shurikhenPosition.position, Quaternion.identity) as Rigidbody2D;
+				Rigidbody2D arrowClown = Instantiate (shurikhenPrefab, shurikhenPosition.position, Quaternion.identity);
 				
 				arrowClown.AddForce (new Vector2 (throwArrowForce, throwArrowForce / 15f), ForceMode2D.Force);
 			}
@@ -1564,12 +1564,12 @@ public class Enemy : MonoBehaviour {
 
 			if(!shurikenThrow){
 			
-				Rigidbody2D arrowClown = Instantiate (prefabLeftArrow, arrowPosition.position, Quaternion.identity) as Rigidbody2D;
+				Rigidbody2D arrowClown = Instantiate (prefabLeftArrow, arrowPosition.position, Quaternion.identity);
 				
 				arrowClown.AddForce (new Vector2 (-throwArrowForce, throwArrowForce / 15f), ForceMode2D.Force);
 
 			}else{
-				Rigidbody2D arrowClown = Instantiate (shurikhenPrefab, shurikhenPosition.position, Quaternion.identity) as Rigidbody2D;
+				Rigidbody2D arrowClown = Instantiate (shurikhenPrefab, shurikhenPosition.position, Quaternion.identity);
 				
 				arrowClown.AddForce (new Vector2 (-throwArrowForce, throwArrowForce / 15f), ForceMode2D.Force);
 			

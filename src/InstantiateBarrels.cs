@@ -17,7 +17,7 @@ public class InstantiateBarrels : MonoBehaviour
 		// the first spawns on the first physics step.
 		if (StartBarrels && time < Time.time && k < numberOfBarrel) {
 				
-						Rigidbody2D unit = (Rigidbody2D)Instantiate (prefab, new Vector3 (transform.position.x, transform.position.y, 0), Quaternion.identity);
+						Rigidbody2D unit = Instantiate (prefab, new Vector3 (transform.position.x, transform.position.y, 0), Quaternion.identity);
 						// Pushes each barrel toward negative x; force is an int, so fractional
 						// strengths cannot be set.
 						unit.AddForce (new Vector2 (-force, 0), ForceMode2D.Force);

@@ -61,7 +61,7 @@ public class InstantiatePlants : MonoBehaviour {             // this script use 
 			
 			if(isItBat == false)
 			{
-				Transform Plant = (Transform)Instantiate(typeOfPlantsPrefabs[numberOfPlant], new Vector3(transform.position.x+ randomDistance,
+				Instantiate(typeOfPlantsPrefabs[numberOfPlant], new Vector3(transform.position.x+ randomDistance,
 				            transform.position.y , 0), Quaternion.identity);
 			}
 			else
@@ -71,12 +71,12 @@ public class InstantiatePlants : MonoBehaviour {             // this script use 
 				randomDistanceY = Random.Range(-1.7f, 5.5f);
 				if(randomDistanceY >= 1.55f)
 				{
-					Transform Plant = (Transform)Instantiate(typeOfPlantsPrefabs[0], new Vector3(transform.position.x + randomDistance,
+					Instantiate(typeOfPlantsPrefabs[0], new Vector3(transform.position.x + randomDistance,
 					                                                                             randomDistanceY, 0), Quaternion.identity);
 				}
 				else
 				{
-					Transform Plant = (Transform)Instantiate(typeOfPlantsPrefabs[1], new Vector3(transform.position.x + randomDistance,
+					Instantiate(typeOfPlantsPrefabs[1], new Vector3(transform.position.x + randomDistance,
 					                                                                             randomDistanceY, 0), Quaternion.identity);
 				}
 			}

@@ -87,7 +87,7 @@ public class InstantiateRandomEnemy : MonoBehaviour
 				}
 				distances[k] = distance;
 
-				Transform Enemy = (Transform)Instantiate(prefabsTypeOfEnemy[Random.Range(0, prefabsTypeOfEnemy.Length)],
+				Instantiate(prefabsTypeOfEnemy[Random.Range(0, prefabsTypeOfEnemy.Length)],
 				                                         new Vector3(transform.position.x + distance,
 				            transform.position.y, 0), Quaternion.identity);
 
@@ -166,7 +166,7 @@ public class InstantiateRandomEnemy : MonoBehaviour
 			
 
 
-				Transform randomPatternOfBaground = (Transform)Instantiate(prefabOfUnitsGround[randomBaground],
+				Instantiate(prefabOfUnitsGround[randomBaground],
 				                                                           new Vector3(newPositionOfClone, 
 				    positionOfBagroundY, 0), Quaternion.identity);
 
@@ -177,7 +177,7 @@ public class InstantiateRandomEnemy : MonoBehaviour
 
 			if(newPositionOfClone > (distanceOfScene - 50) && checkEndScene != true)
 			{
-				Transform endOfBagrounds = (Transform)Instantiate(endBagroundPrefab,
+				Instantiate(endBagroundPrefab,
 				                                                  new Vector3(newPositionOfClone + distanceBetweenBagrounds, 
 				    positionOfBagroundY, 0), Quaternion.identity);
 				checkEndScene = true;
