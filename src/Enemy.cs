@@ -1464,11 +1464,7 @@ public class Enemy : MonoBehaviour {
 	/// </summary>
 	public float DamageEnemy(float HitPower, float PowerEnemy){
 		
-		float point;
-
-		point = HitPower/(PowerEnemy/100);
-
-		return point;
+		return HitPower/(PowerEnemy/100);
 		
 		
 	}

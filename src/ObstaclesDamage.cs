@@ -114,8 +114,7 @@ public class ObstaclesDamage : MonoBehaviour {
 	float ApplyDamage(float HitPower, float PowerObstacle)
 	{
 		// Example: hit power 50 against obstacle power 200 gives 50 / 2 * 3 = 75 damage.
-		float damage = (HitPower/(PowerObstacle/100.0f))*3;
-		return damage;
+		return (HitPower/(PowerObstacle/100.0f))*3;
 
 	}
 	
