@@ -17,14 +17,14 @@ public class CollectResourse : MonoBehaviour
 
     private GameObject gameManager;
     private GameObject healthBar;
-    private GameObject shiedlBar;
+    private GameObject shieldBar;
     private GameObject energyBar;
 
     void Start()
     {
         gameManager = GameObject.FindWithTag("GameManager");
         healthBar = GameObject.FindWithTag("HealthBar");
-        shiedlBar = GameObject.FindWithTag("ShieldBar");
+        shieldBar = GameObject.FindWithTag("ShieldBar");
         energyBar = GameObject.FindWithTag("EnergyBar");
 
         
@@ -78,7 +78,7 @@ public class CollectResourse : MonoBehaviour
         {
             starsAnim.enabled = true;
             gameManager.GetComponent<GameManager>().shieldPotionSound = true;
-            shiedlBar.GetComponent<HealthBar>().shieldPotion = true;
+            shieldBar.GetComponent<HealthBar>().shieldPotion = true;
             GetComponent<SpriteRenderer>().enabled = false;
             GetComponent<BoxCollider2D>().enabled = false;
         }

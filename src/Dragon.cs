@@ -37,7 +37,7 @@ public class Dragon : MonoBehaviour {
 	private bool check4;
 	private bool check5;
 	private bool stop;
-	private bool dargonRight;
+	private bool dragonRight;
 
 	private bool newState;
 	public int randomNumber;
@@ -195,17 +195,17 @@ public class Dragon : MonoBehaviour {
 				
 				Vector3 pos = transform.position;
 
-				if (!dargonRight) {
+				if (!dragonRight) {
 					pos.x = -0.4f;
 					pos.y = 2.61f;
 
-					dargonRight = true;
+					dragonRight = true;
 					dragonPositionRight = true;
 				} else {
 					pos.x = 32f;
 					pos.y = 2.1f;
 
-					dargonRight = false;
+					dragonRight = false;
 					dragonPositionRight = false;
 				}
 

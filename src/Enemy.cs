@@ -1543,31 +1543,31 @@ public class Enemy : MonoBehaviour {
 
 			if(!shurikenThrow){
 			
-				Rigidbody2D arrowClown = Instantiate (prefabRightArrow, arrowPosition.position, Quaternion.identity);
+				Rigidbody2D arrowClone = Instantiate (prefabRightArrow, arrowPosition.position, Quaternion.identity);
 				
 				// The upward part is a fifteenth of the horizontal force, e.g. 1500 gives 100, for
 				// a slight arc.
-				arrowClown.AddForce (new Vector2 (throwArrowForce, throwArrowForce / 15f), ForceMode2D.Force);
+				arrowClone.AddForce (new Vector2 (throwArrowForce, throwArrowForce / 15f), ForceMode2D.Force);
 
 			}else{
 
-				Rigidbody2D arrowClown = Instantiate (shurikhenPrefab, shurikhenPosition.position, Quaternion.identity);
+				Rigidbody2D arrowClone = Instantiate (shurikhenPrefab, shurikhenPosition.position, Quaternion.identity);
 				
-				arrowClown.AddForce (new Vector2 (throwArrowForce, throwArrowForce / 15f), ForceMode2D.Force);
+				arrowClone.AddForce (new Vector2 (throwArrowForce, throwArrowForce / 15f), ForceMode2D.Force);
 			}
 			
 		} else {
 
 			if(!shurikenThrow){
 			
-				Rigidbody2D arrowClown = Instantiate (prefabLeftArrow, arrowPosition.position, Quaternion.identity);
+				Rigidbody2D arrowClone = Instantiate (prefabLeftArrow, arrowPosition.position, Quaternion.identity);
 				
-				arrowClown.AddForce (new Vector2 (-throwArrowForce, throwArrowForce / 15f), ForceMode2D.Force);
+				arrowClone.AddForce (new Vector2 (-throwArrowForce, throwArrowForce / 15f), ForceMode2D.Force);
 
 			}else{
-				Rigidbody2D arrowClown = Instantiate (shurikhenPrefab, shurikhenPosition.position, Quaternion.identity);
+				Rigidbody2D arrowClone = Instantiate (shurikhenPrefab, shurikhenPosition.position, Quaternion.identity);
 				
-				arrowClown.AddForce (new Vector2 (-throwArrowForce, throwArrowForce / 15f), ForceMode2D.Force);
+				arrowClone.AddForce (new Vector2 (-throwArrowForce, throwArrowForce / 15f), ForceMode2D.Force);
 			
 			}
 		}
